@@ -123,12 +123,14 @@ public class MenuScript : MonoBehaviour
 		{
 			transform.gameObject.GetComponent<AudioSource>().Play();
 			PlayerPrefs.SetInt("isSoundOn", 1);
+			isSoundOn = 1;
 			PlayerPrefs.Save();
 		}
 		else
 		{
 			transform.gameObject.GetComponent<AudioSource>().Stop();
 			PlayerPrefs.SetInt("isSoundOn", 2);
+			isSoundOn = 2;
 			PlayerPrefs.Save();
 		}
 	}
