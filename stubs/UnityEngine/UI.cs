@@ -1,4 +1,5 @@
 // Plain stand-in for the Unity engine's UI, which can't be had here: what the scripts set, kept for the host to show.
+using System;
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -16,7 +17,13 @@ namespace UnityEngine.UI
 
 		public Sprite overrideSprite;
 
-		public float fillAmount = 1f;
+		float fill = 1f;
+
+		public float fillAmount
+		{
+			get => fill;
+			set => fill = Math.Clamp(value, 0f, 1f);
+		}
 	}
 
 	public class Button : Component
