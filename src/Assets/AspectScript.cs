@@ -8,7 +8,7 @@ public class AspectScript : MonoBehaviour {
 	void Start() {
 		
 		//Enlarge the orthographic size when the screen is narrower than the target aspect.
-		float screenAspect  = (float)Screen.width / (float)Screen.height;
+		float screenAspect  = (float)Screen.width / Screen.height;
 		float ratio = screenAspect / targetAspect;
 		Camera cam = GetComponent<Camera>();
 		if(ratio < 1.0f) {

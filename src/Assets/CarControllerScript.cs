@@ -213,7 +213,7 @@ public class CarControllerScript : MonoBehaviour {
 						}else{
 							type = (int)Choose (prob);
 						}
-						GameObject newCar = (GameObject) Instantiate (otherCars [type]);
+						GameObject newCar = Instantiate (otherCars [type]);
 						
 						if(nextLevel == 5)
 						{
@@ -477,7 +477,7 @@ public class CarControllerScript : MonoBehaviour {
 			{
 				PlayCLip(fuelCarCollectSound);
 				score += 1000;
-				GameObject scoreText = Instantiate(BonusTextPrefab) as GameObject;
+				GameObject scoreText = Instantiate(BonusTextPrefab);
 				scoreText.transform.SetParent(prefabCanvas, false);
 				Vector3 textLocation = Camera.main.WorldToScreenPoint(transform.position );
 				scoreText.transform.position = textLocation;

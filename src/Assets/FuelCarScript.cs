@@ -37,9 +37,9 @@ public class FuelCarScript : MonoBehaviour
 		}
 		else
 		{
-			var velocity2 = rigidbody2D.velocity;
-			velocity2.y = 0f;
-			rigidbody2D.velocity = velocity2;
+			var velocity = rigidbody2D.velocity;
+			velocity.y = 0f;
+			rigidbody2D.velocity = velocity;
 		}
 	}
 

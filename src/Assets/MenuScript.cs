@@ -36,7 +36,7 @@ public class MenuScript : MonoBehaviour
 
 	private void Start()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (!Test.shader.isSupported)
 		{
 			Application.Quit();
@@ -45,8 +45,8 @@ public class MenuScript : MonoBehaviour
 		QualitySettings.vSyncCount = 0;
 		Application.targetFrameRate = 60;
 		PlayerPrefs.SetInt("GameScore", 0);
-		int @int = PlayerPrefs.GetInt("difficultyLevel");
-		if (@int == 2)
+		int difficultyLevel = PlayerPrefs.GetInt("difficultyLevel");
+		if (difficultyLevel == 2)
 		{
 			BeginnerBtn.image.overrideSprite = offImg;
 			expertBtn.image.overrideSprite = onImg;
@@ -106,14 +106,14 @@ public class MenuScript : MonoBehaviour
 
 	public void homeBtnTapped()
 	{
-		disableImg.transform.position = new Vector3((float)Screen.width * 4.5f, disableImg.transform.position.y, disableImg.transform.position.z);
-		modePopupImg.transform.position = new Vector3((float)Screen.width * 4.5f, modePopupImg.transform.position.y, modePopupImg.transform.position.z);
+		disableImg.transform.position = new Vector3(Screen.width * 4.5f, disableImg.transform.position.y, disableImg.transform.position.z);
+		modePopupImg.transform.position = new Vector3(Screen.width * 4.5f, modePopupImg.transform.position.y, modePopupImg.transform.position.z);
 	}
 
 	public void playGameBtnTapped()
 	{
-		disableImg.transform.position = new Vector3((float)Screen.width * 0.5f, disableImg.transform.position.y, disableImg.transform.position.z);
-		modePopupImg.transform.position = new Vector3((float)Screen.width * 0.5f, modePopupImg.transform.position.y, modePopupImg.transform.position.z);
+		disableImg.transform.position = new Vector3(Screen.width * 0.5f, disableImg.transform.position.y, disableImg.transform.position.z);
+		modePopupImg.transform.position = new Vector3(Screen.width * 0.5f, modePopupImg.transform.position.y, modePopupImg.transform.position.z);
 	}
 
 	public void SoundBtnTapped()

@@ -36,9 +36,9 @@ public class MovingCarScript : MonoBehaviour
 		}
 		else
 		{
-			var velocity2 = rigidbody2D.velocity;
-			velocity2.y = 0f;
-			rigidbody2D.velocity = velocity2;
+			var velocity = rigidbody2D.velocity;
+			velocity.y = 0f;
+			rigidbody2D.velocity = velocity;
 		}
 	}
 
@@ -55,9 +55,9 @@ public class MovingCarScript : MonoBehaviour
 		else if (collider.gameObject.CompareTag("ColliderRight"))
 		{
 			transform.position = new Vector3(transform.position.x - 0.1f, transform.position.y, transform.position.z);
-			var velocity2 = rigidbody2D.velocity;
-			velocity2.x = 0f;
-			rigidbody2D.velocity = velocity2;
+			var velocity = rigidbody2D.velocity;
+			velocity.x = 0f;
+			rigidbody2D.velocity = velocity;
 			willMove = false;
 		}
 		else if (collider.gameObject.CompareTag("BottomCubeTag"))

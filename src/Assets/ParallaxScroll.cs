@@ -14,7 +14,7 @@ public class ParallaxScroll : MonoBehaviour
 
 	private void Update()
 	{
-		float num = Time.timeSinceLevelLoad * backgroundSpeed;
-		background.material.mainTextureOffset = new Vector2(0f, num);
+		float offset = Time.timeSinceLevelLoad * backgroundSpeed;
+		background.material.mainTextureOffset = new Vector2(0f, offset);
 	}
 }

@@ -18,8 +18,8 @@ public class PathGeneratorScript : MonoBehaviour
 
 	private void Start()
 	{
-		float num = 2f * Camera.main.orthographicSize;
-		screenHeightInPoints = num * Camera.main.aspect;
+		float height = 2f * Camera.main.orthographicSize;
+		screenHeightInPoints = height * Camera.main.aspect;
 		trackIndex = 0;
 		theCar = GameObject.Find("Car");
 		carScript = theCar.GetComponent<CarControllerScript>();
@@ -41,50 +41,48 @@ public class PathGeneratorScript : MonoBehaviour
 			trackIndex = 0;
 		}
 		carScript.currentTrackNo = trackIndex;
-		GameObject gameObject = UnityEngine.Object.Instantiate(availableTracks[trackIndex++]);
-		float y = gameObject.transform.FindChild("wall").localScale.y;
-		float num = farhtestTrackEndY + y * 0.5f;
-		gameObject.transform.position = new Vector3(0f, num, 0f);
-		currentTrack.Add(gameObject);
+		GameObject track = Instantiate(availableTracks[trackIndex++]);
+		float trackHeight = track.transform.FindChild("wall").localScale.y;
+		float trackCenter = farhtestTrackEndY + trackHeight * 0.5f;
+		track.transform.position = new Vector3(0f, trackCenter, 0f);
+		currentTrack.Add(track);
 	}
 
 	private void GenerateTrackIfRequired()
 	{
-		GameObject gameObject = GameObject.Find("Car");
-		CarControllerScript component = gameObject.GetComponent<CarControllerScript>();
-		if (!component.isTrackFinished)
+		if (!carScript.isTrackFinished)
 		{
-			List<GameObject> list = new List<GameObject>();
-			bool flag = true;
-			float y = base.transform.position.y;
-			float num = y - screenHeightInPoints;
-			float num2 = y + screenHeightInPoints;
-			float num3 = 0f;
-			foreach (GameObject item in currentTrack)
+			List<GameObject> tracksToRemove = new List<GameObject>();
+			bool addTracks = true;
+			float centerY = transform.position.y;
+			float removeTrackY = centerY - screenHeightInPoints;
+			float addTrackY = centerY + screenHeightInPoints;
+			float farthestTrackEndY = 0f;
+			foreach (GameObject track in currentTrack)
 			{
-				float y2 = item.transform.FindChild("wall").localScale.y;
-				float num4 = item.transform.position.y - y2 * 0.5f;
-				float num5 = num4 + y2;
-				if (num4 > num2)
+				float trackHeight = track.transform.FindChild("wall").localScale.y;
+				float trackStartY = track.transform.position.y - trackHeight * 0.5f;
+				float trackEndY = trackStartY + trackHeight;
+				if (trackStartY > addTrackY)
 				{
-					flag = false;
+					addTracks = false;
 				}
-				if (num5 < num)
+				if (trackEndY < removeTrackY)
 				{
-					list.Add(item);
+					tracksToRemove.Add(track);
 				}
-				num3 = Mathf.Max(num3, num5);
+				farthestTrackEndY = Mathf.Max(farthestTrackEndY, trackEndY);
 			}
-			foreach (GameObject item2 in list)
+			foreach (GameObject track in tracksToRemove)
 			{
-				currentTrack.Remove(item2);
-				UnityEngine.Object.Destroy(item2);
+				currentTrack.Remove(track);
+				Destroy(track);
 				Resources.UnloadUnusedAssets();
 				GC.Collect();
 			}
-			if (flag)
+			if (addTracks)
 			{
-				AddTrack(num3);
+				AddTrack(farthestTrackEndY);
 			}
 		}
 	}

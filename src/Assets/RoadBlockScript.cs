@@ -15,10 +15,10 @@ public class RoadBlockScript : MonoBehaviour
 	{
 		if (collider.gameObject.CompareTag("BottomCubeTag"))
 		{
-			GameObject gameObject = GameObject.Find("Car");
-			CarControllerScript component = gameObject.GetComponent<CarControllerScript>();
-			component.enemyCars.Remove(base.gameObject);
-			UnityEngine.Object.Destroy(base.gameObject);
+			GameObject theCar = GameObject.Find("Car");
+			CarControllerScript carScript = theCar.GetComponent<CarControllerScript>();
+			carScript.enemyCars.Remove(gameObject);
+			Destroy(gameObject);
 			Resources.UnloadUnusedAssets();
 			GC.Collect();
 		}
