@@ -1,4 +1,4 @@
-// One test for each job of ../shared/jobs.md, played through the scenes that the example builds, as a player does.
+// Plays the game through the scenes that the example builds, as a player does.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,11 +8,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs
+public class GameTests
 {
 	readonly string prefs = Path.GetTempFileName();
 
-	public Jobs() => Game.Start(prefs);
+	public GameTests() => Game.Start(prefs);
 
 	static string Do(params string[] commands) => string.Concat(commands.Select(Game.Do));
 
